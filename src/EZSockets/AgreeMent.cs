@@ -1,0 +1,9 @@
+namespace EZSockets
+{
+    class AgreeMent
+    {
+        public AgreeMent()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace System.Text
+{ 
+    public class YGAttribute : Attribute
+    {
+        public bool IsWrite { get; set; } = true;
+
+    }
+}
