@@ -315,6 +315,14 @@ public class MaCls
     public MAZ_TD[] tool;
   }
   /// <summary>
+  /// The error entries of one MazSetToolData call, one for each of the twenty tools of MAZ_TDALL.
+  /// </summary>
+  public struct MAZ_TD_ERRORALL
+  {
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+    public MAZ_TD_ERROR[] error;
+  }
+  /// <summary>
   /// The comments on the fields give units of microns. The two offset numbers and the two
   /// compensation numbers are indexes, not lengths.
   /// </summary>

@@ -1,7 +1,5 @@
 using Fanuc;
 using FANUC;
-using HttpServer;
-using SinumerikOpcUaAPI.Client;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -9,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using TraceLog;
 
 /// <summary>
 /// 设备服务

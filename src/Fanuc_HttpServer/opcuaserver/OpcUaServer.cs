@@ -160,6 +160,11 @@ namespace Fanuc_HttpServer.opcuaserver
                         returnInfo = opcServer.MethodCallSelectProgram(pathName, Convert.ToUInt32(CHANNEL_NO)).status;//执行 选择NC文件
 
                     }
+                    else
+                    {
+                        responseBody.result = false;
+                        responseBody.msg = "Opcua不支持该操作:" + type;
+                    }
                 }
                 else
                 {
