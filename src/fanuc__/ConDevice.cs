@@ -223,10 +223,13 @@ namespace fanuc采集
 
             if (ret == Focas1.EW_OK)
             {
+                // The five bytes go to R0372 to R0376, from the PC's command address that
+                // ReadPmcMarco also writes; the length is 8 header bytes plus 5.
+                Focas1.IODBPMC0 PMC_Data = new Focas1.IODBPMC0 { type_a = 5, type_d = 0, datano_s = 372, datano_e = 376, cdata = nDATA };
+                ret = Focas1.pmc_wrpmcrng(FlibHndl, 13, PMC_Data);
+                Focas1.cnc_freelibhndl(FlibHndl);
             }
-            // Always returns 0 whatever the connection result, and the opened handle is never
-            // freed.
-            return 0;
+            return ret;
         }
         /// <summary>
         /// 获取Nc文件地址
@@ -301,19 +304,19 @@ namespace fanuc采集
                 string R_address = "R0373";
                 string F_address = "R0374";
                 string okData = "00000000";
-                // WriterPmc and ReadPmc use the shared FANUC.Fanuc.h handle, not the FlibHndl
-                // opened here.
+                // WriterPmc and ReadPmc use the shared FANUC.Fanuc.h handle, so it is pointed at
+                // the FlibHndl opened here.
+                FANUC.Fanuc.h = FlibHndl;
                 ret = WriterPmc(W_address, okData);
                 if (ret == 0)
                 {
-                    // This loop has no exit, so when the write succeeds the method never returns
-                    // and never frees its handle.
+                    // Waits until the PMC sets bit 0 of R0373.
                     while (true)
                     {
                         char[] oneData = ReadPmc(R_address);
                         if (oneData != null && oneData[7].ToString() == "1")
                         {
-
+                            break;
                         }
                         else
                         {
@@ -465,10 +468,8 @@ namespace fanuc采集
                     for (int i = e_number, j = 0; i < s_number1; i++, j++)
                     {
                         string pmc = getpmcadd(PMC_Data.type_a, (ushort)i);
-                        // The byte is written out in hex and then parsed as decimal, which works
-                        // only for bytes whose hex digits are all 0 to 9. For example, 0x12
-                        // becomes 12 and then "00001100", and 0x0A throws.
-                        int b = Convert.ToInt32(Convert.ToString(cdata[j], 16).ToString());
+                        // The byte's own bits, for example 0x12 gives "00010010".
+                        int b = cdata[j];
                         string a = Convert.ToString(b, 2).PadLeft(8, '0');
                         // The result holds 8 characters, most significant bit first, so index 7 is
                         // bit 0.
@@ -683,9 +684,8 @@ namespace fanuc采集
                     // nibble means this tests bit 4 of G0008. For example, 0x10 gives "1" and 0x00
                     // gives "0".
                     string data2 = Convert.ToString(data[1], 16).ToString().PadLeft(2, '0').ToUpper();
-                    // Convert.ToInt32 on a single hex digit throws for A to F, that is, for any
-                    // byte of 0xA0 or higher.
-                    string data3 = Convert.ToString(Convert.ToInt32(data2.ToString().Substring(0, 1)), 2).PadLeft(4, '0').Substring(3, 1);
+                    // The high digit is parsed as hex, so bytes from 0xA0 work too.
+                    string data3 = Convert.ToString(Convert.ToInt32(data2.ToString().Substring(0, 1), 16), 2).PadLeft(4, '0').Substring(3, 1);
                     if (data3 == "1")
                         return "1";
                     else
@@ -1080,11 +1080,12 @@ namespace fanuc采集
 
                 //读组号内的信息
                 Focas1.cnc_rdntool(FlibHndl, grp_no, life1);
-                // Each later call writes into life1 again, so targetLife ends up holding the value
-                // from cnc_rdcount.
+                // Each later call writes into life1 again, so each value is taken before the next
+                // call.
                 toolInfo.number = life1.data.ToString();
                 //读取刀信寿命
                 Focas1.cnc_rdlife(FlibHndl, grp_no, life1);
+                toolInfo.targetLife = life1.data.ToString();
                 //读取刀寿命
                 Focas1.cnc_rdcount(FlibHndl, grp_no, life1);
 
@@ -1097,7 +1098,6 @@ namespace fanuc采集
                 if (ret == Focas1.EW_OK)//建立通讯
                 {
                     Focas1.cnc_freelibhndl(FlibHndl);
-                    toolInfo.targetLife = life1.data.ToString();
                     toolList.Add(toolInfo);
                     return toolList;
 
