@@ -36,8 +36,6 @@ namespace SinumerikOpcUaAPI
             public string status { get; set; }
         }
 
-        private SimulatedSinumerik machine;
-
         public Session Session { get; private set; }
 
         public event KeepAliveEventHandler KeepAliveNotification;
@@ -68,15 +66,15 @@ namespace SinumerikOpcUaAPI
                 throw new Exception("BadNotConnected");
             if (found.User != user || found.Password != password)
                 throw new Exception("BadUserAccessDenied");
-            machine = found;
             Session = new Session(endpoint.EndpointUrl);
         }
 
         public void Disconnect() => Session.Connected = false;
 
+        /// <summary>The machine at the session's endpoint now.</summary>
         private SimulatedSinumerik Machine()
         {
-            if (Session == null || !Session.Connected)
+            if (Session == null || !Session.Connected || !SimulatedSinumerik.Machines.TryGetValue(Session.ConfiguredEndpoint, out var machine))
                 throw new Exception("BadSessionClosed");
             return machine;
         }

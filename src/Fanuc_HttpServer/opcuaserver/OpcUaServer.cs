@@ -1,3 +1,4 @@
+using Opc.Ua;
 using OPCUA.Device;
 using RequestServer.HttpServer;
 using ResponseServer.HttpServer;
@@ -110,11 +111,27 @@ namespace Fanuc_HttpServer.opcuaserver
                     else if (type == ActionTypeEnum.ToolList.ToString())
                     {
                     }
-                    else if (type == ActionTypeEnum.Read.ToString())
+                    else if (type == ActionTypeEnum.Read.ToString() || type == ActionTypeEnum.Write.ToString())
                     {
-                    }
-                    else if (type == ActionTypeEnum.Write.ToString())
-                    {
+                        //PLC变量，与DeviceOPCUat.OpcUa_Read相同的地址
+                        var node = new List<string>() { new NodeId("/Plc/" + requestBody.address, 2).ToString() };
+                        try
+                        {
+                            if (type == ActionTypeEnum.Read.ToString())
+                            {
+                                responseBody.msg = opcServer.ReadValues(node)[0];
+                            }
+                            else
+                            {
+                                opcServer.WriteValues(new List<string>() { requestBody.value }, node);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            responseBody.result = false;
+                            responseBody.msg = ex.Message;
+                            Log.Instance.WriteLogAdd(ex.Message);
+                        }
                     }
                     else if (type == ActionTypeEnum.Upload.ToString())
                     {
@@ -127,6 +144,7 @@ namespace Fanuc_HttpServer.opcuaserver
                             if (string.IsNullOrWhiteSpace(extension))
                             {
                                 responseBody.msg = "文件名不合法";
+                                return responseBody;
                             }
                             try
                             {

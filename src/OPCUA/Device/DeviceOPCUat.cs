@@ -142,8 +142,7 @@ namespace OPCUA.Device
             }
         }
         /// <summary>
-        /// Sends both lists unchanged. Note the argument order: this call passes addresses first,
-        /// while the single-value overloads pass the value list first.
+        /// Sends both lists unchanged, the value list first, as the single-value overloads do.
         /// </summary>
         public bool OpcUa_WriteValue(List<string> addresses, List<string> values)
         {
@@ -151,7 +150,7 @@ namespace OPCUA.Device
             {
                 if (OpcUa_ConState())
                 {
-                    opcserver.WriteValues(addresses, values);
+                    opcserver.WriteValues(values, addresses);
                     return true;
                 }
                 else return false;
@@ -296,7 +295,7 @@ namespace OPCUA.Device
             }
         }
         /// <summary>
-        /// The list of node ids is built but never filled from the address argument.
+        /// Reads the PLC values of the addresses, each with "/Plc/" in front in namespace 2.
         /// </summary>
         public List<string> OpcUa_Read(List<string> address)
         {
@@ -304,6 +303,11 @@ namespace OPCUA.Device
             try
             {
                 List<string> adrs = new List<string>();
+                foreach (var adr in address)
+                {
+                    string browse = "/Plc/" + adr;
+                    adrs.Add(new NodeId(browse, 2).ToString());
+                }
 
                 if (opcserver != null && opcserver.Session != null && opcserver.Session.Connected)
                 {
@@ -685,11 +689,11 @@ namespace OPCUA.Device
                 var res = opcserver.MethodCallCreateNewDir("Sinumerik/FileSystem/NCExtend", file);
                 if (res.status.ToUpper().Equals("GOOD"))
                 {
-                    BRARETEC.Log.Instance.WriteLogAdd("删除文件成功");
+                    BRARETEC.Log.Instance.WriteLogAdd("创建目录成功");
                 }
                 else
                 {
-                    BRARETEC.Log.Instance.WriteLogAdd("删除文件失败");
+                    BRARETEC.Log.Instance.WriteLogAdd("创建目录失败");
                 }
             }
             catch (Exception ex)
