@@ -39,6 +39,7 @@ namespace RequestServer.HttpServer
 
         public void Stop()
         {
+            listener.Stop();
             listener.Close();
         }
 
