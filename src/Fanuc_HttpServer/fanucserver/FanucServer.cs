@@ -23,7 +23,8 @@ namespace Fanuc_HttpServer.fanucserver
             string port = requestBody.port;
             string type = requestBody.type;
             ResponseBody responseBody = new ResponseBody();
-            if (device.Status(ip, port) == "error")
+            string status = device.Status(ip, port);
+            if (status == "error")
             {
                 responseBody.code = 0;
                 responseBody.msg = "服务器离线，连不上Fanuc";
@@ -40,7 +41,7 @@ namespace Fanuc_HttpServer.fanucserver
                     responseBody.deviceData = new DeviceInfoData
                     {
                         MainProg = device.MainProg(ip, port),
-                        Status = device.Status(ip, port),
+                        Status = status,
                         Mode = device.Mode(ip, port),
                         EMG = device.EMG(ip, port),
                         ActFeed = device.ActFeed(ip, port),
