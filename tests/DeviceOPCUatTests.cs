@@ -36,6 +36,7 @@ namespace Fanuc_HttpServer.Tests
             File.WriteAllText(file, "M30");
             var r = Service.Post(new RequestBody { deviceType = "Opcua", type = "Upload", serverUrl = Url, userName = "OpcUaClient", password = "12345678", path = file });
             Assert.Equal("文件名不合法", r.msg);
+            Assert.False(r.result);
             Assert.False(m.Files.ContainsKey(Test1 + "NOEXT"));
         }
 
@@ -43,7 +44,12 @@ namespace Fanuc_HttpServer.Tests
         public void ConnectingIsRefusedAtAnUnknownUrlOrWithAWrongPassword()
         {
             Assert.True(device.IsOn);
-            Assert.False(new DeviceOPCUat("opc.tcp://127.0.0.1:4901/none").IsOn);
+            var none = new DeviceOPCUat("opc.tcp://127.0.0.1:4901/none");
+            Assert.False(none.IsOn);
+            Assert.False(none.OpcUa_Read("DB1.DBW0", out string value));
+            Assert.False(none.OpcUa_Access());
+            none.OpcUa_Close();
+            none.disConnect();
             Assert.False(new DeviceOPCUat(Url, "OpcUaClient", "wrong").IsOn);
         }
 

@@ -32,6 +32,7 @@ namespace Fanuc_HttpServer.Tests
             var r = Service.Post(new RequestBody { deviceType = "Opcua", type = "Connect", serverUrl = "127.0.0.1" });
             Assert.True(r.result);
             Assert.Equal("调用成功", r.msg);
+            Assert.Equal("在线", r.deviceState);
         }
 
         [Fact]
@@ -67,6 +68,9 @@ namespace Fanuc_HttpServer.Tests
             Assert.Equal("上传文件成功", r.msg);
             Assert.Equal("G0 X10\nM30\n", Encoding.UTF8.GetString(m.Files[Test1 + "PART1.MPF"]));
             Assert.Equal(Test1 + "PART1.MPF", Service.Post(Request(url, "Collect")).mainProg);
+            r = Service.Post(new RequestBody { deviceType = "Opcua", type = "Upload", serverUrl = url, userName = "OpcUaClient", password = "12345678", path = file + ".missing.MPF" });
+            Assert.False(r.result);
+            Assert.StartsWith("上传文件失败", r.msg);
         }
 
         [Fact]

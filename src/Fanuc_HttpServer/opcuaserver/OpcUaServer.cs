@@ -36,6 +36,11 @@ namespace Fanuc_HttpServer.opcuaserver
                 if (reply.Status != IPStatus.Success)
                 {
                     responseBody.msg = "调用失败";
+                    responseBody.result = false;
+                }
+                else
+                {
+                    responseBody.deviceState = ON_LINE_STATE;
                 }
             }
             else
@@ -144,6 +149,7 @@ namespace Fanuc_HttpServer.opcuaserver
                             if (string.IsNullOrWhiteSpace(extension))
                             {
                                 responseBody.msg = "文件名不合法";
+                                responseBody.result = false;
                                 return responseBody;
                             }
                             try
@@ -159,12 +165,14 @@ namespace Fanuc_HttpServer.opcuaserver
                                 else
                                 {
                                     responseBody.msg = "上传文件失败";
+                                    responseBody.result = false;
                                     Log.Instance.WriteLogAdd(path + "上传文件失败");
                                 }
                             }
                             catch (Exception ex)
                             {
                                 responseBody.msg = "上传文件失败===>" + ex.Message;
+                                responseBody.result = false;
                                 Log.Instance.WriteLogAdd(ex.Message ?? "");
                             }
 
@@ -172,10 +180,13 @@ namespace Fanuc_HttpServer.opcuaserver
                         catch (Exception ex)
                         {
                             responseBody.msg = "上传文件失败===>" + ex.Message;
+                            responseBody.result = false;
                             Log.Instance.WriteLogAdd("493-->" + ex.Message);
                         }
 
-                        returnInfo = opcServer.MethodCallSelectProgram(pathName, Convert.ToUInt32(CHANNEL_NO)).status;//执行 选择NC文件
+                        //上传成功才选择新文件
+                        if (responseBody.result)
+                            returnInfo = opcServer.MethodCallSelectProgram(pathName, Convert.ToUInt32(CHANNEL_NO)).status;//执行 选择NC文件
 
                     }
                     else

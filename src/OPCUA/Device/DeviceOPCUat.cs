@@ -12,8 +12,8 @@ namespace OPCUA.Device
 {
     /// <summary>
     /// Wraps one connection to a controller's OPC UA server. Most members check the session before
-    /// calling it; the file, delete, directory and disConnect members do not, so they throw into
-    /// their own catch when no connection was made.
+    /// calling it; the file, delete and directory members do not, so they throw into their own
+    /// catch when no connection was made.
     /// </summary>
     public class DeviceOPCUat
     {
@@ -85,7 +85,7 @@ namespace OPCUA.Device
 
         private bool OpcUa_ConState()
         {
-            if (opcserver != null && opcserver.Session.Connected)
+            if (opcserver != null && opcserver.Session != null && opcserver.Session.Connected)
             {
                 return true;
             }
@@ -268,8 +268,8 @@ namespace OPCUA.Device
         }
 
         /// <summary>
-        /// Returns true whenever no exception is thrown. If there is no session, the result is true
-        /// with an empty list, so callers cannot tell "not connected" from "nothing read".
+        /// Returns true when the values were read. If there is no session, the result is false with
+        /// an empty list.
         /// </summary>
         public bool OpcUa_Read(List<string> address, out List<string> value)
         {
@@ -282,11 +282,12 @@ namespace OPCUA.Device
                     string browse = "/Plc/" + adr;
                     adrs.Add(new NodeId(browse, 2).ToString());
                 }
-                if (opcserver != null && opcserver.Session.Connected)
+                if (opcserver != null && opcserver.Session != null && opcserver.Session.Connected)
                 {
                     value = opcserver.ReadValues(adrs);
+                    return true;
                 }
-                return true;
+                return false;
             }
             catch (Exception ex)
             {
@@ -348,7 +349,7 @@ namespace OPCUA.Device
                     adrs.Add(new NodeId(browse, 2).ToString());
                     value.Add(adr, "");
                 }
-                if (opcserver != null && opcserver.Session.Connected)
+                if (opcserver != null && opcserver.Session != null && opcserver.Session.Connected)
                 {
                     // Taking the keys in insertion order works because entries are only added and
                     // never removed here. A Dictionary enumerates in insertion order in that case,
@@ -359,8 +360,9 @@ namespace OPCUA.Device
                     {
                         value[key[i]] = list[i];
                     }
+                    return true;
                 }
-                return true;
+                return false;
             }
             catch (Exception ex)
             {
@@ -381,7 +383,9 @@ namespace OPCUA.Device
             bool res = false;
             try
             {
-                // Replaces any earlier Server object without disconnecting it first.
+                // Disconnects any earlier Server object before replacing it.
+                if (opcserver != null && opcserver.Session != null && opcserver.Session.Connected)
+                    opcserver.Disconnect();
                 opcserver = new SinumerikOpcUaAPI.Server();
                 ApplicationDescriptionCollection servers = opcserver.FindServers(url);
                 if (servers.Count == 0)
@@ -491,11 +495,10 @@ namespace OPCUA.Device
         /// <param name="username"></param>
         public bool OpcUa_Access(string username = "OpcUaClient")
         {
-            // Starts as true, so this also returns true when there is no connection and nothing
-            // was granted.
-            bool sdres = true;
+            // Starts as the connection state, so this returns false when there is no connection.
+            bool sdres = OpcUa_ConState();
 
-            if (OpcUa_ConState())
+            if (sdres)
             {
                 try
                 {
@@ -561,6 +564,7 @@ namespace OPCUA.Device
                     byte[] buff = opcserver.ReadFile(file);
                     int bytesize = 5000;
                     bool isopenfile = true;
+                    bool isgood = true;
 
                     byte[] readbyte = new byte[bytesize];
                     if (buff.Length > bytesize)
@@ -579,6 +583,8 @@ namespace OPCUA.Device
 
                             SinumerikOpcUaAPI.Server.MethodCallResult res = opcserver.MethodCallCopyFileToServer("/Methods/CopyFileToServer", "Sinumerik/FileSystem/NCExtend/webApiMESFILE/" + Path.GetFileName(file), readbyte, isopenfile);
                             Console.WriteLine(string.Format("当前循环到的位置：{0}-->>{1}", i, res.status));
+                            if (!res.status.ToUpper().Equals("GOOD"))
+                            { isgood = false; }
                         }
 
                         // When the length is an exact multiple of 5000, the last call sends an
@@ -587,10 +593,9 @@ namespace OPCUA.Device
 
                         readbyte = new byte[leaveNum];
                         Array.Copy(buff, num * bytesize, readbyte, 0, leaveNum);
-                        // Only this final call's status is logged. Statuses of the earlier chunks
-                        // are written to the console alone.
+                        // Success is logged only when every chunk and this final call were good.
                         var end = opcserver.MethodCallCopyFileToServer("/Methods/CopyFileToServer", "Sinumerik/FileSystem/NCExtend/webApiMESFILE/" + Path.GetFileName(file), readbyte, isopenfile);
-                        if (end.status.ToUpper().Equals("GOOD"))
+                        if (isgood && end.status.ToUpper().Equals("GOOD"))
                         {
                             BRARETEC.Log.Instance.WriteLogAdd("上传文件成功");
                         }
@@ -706,7 +711,7 @@ namespace OPCUA.Device
 
         public void disConnect()
         {
-            if (opcserver.Session.Connected)
+            if (OpcUa_ConState())
             {
                 opcserver.Disconnect();
             }
