@@ -1003,7 +1003,7 @@ public class MaCls
   /// Pack = 4 together with four 16-bit fields gives an 8-byte block.
   /// </summary>
   [StructLayout(LayoutKind.Sequential, Pack = 4)]
-  public class MAZ_VERINFO
+  public struct MAZ_VERINFO
   {
     public UInt16 data1;
     public UInt16 data2;
