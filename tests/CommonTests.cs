@@ -36,6 +36,24 @@ namespace Fanuc_HttpServer.Tests
         }
 
         [Fact]
+        public void LogGoesOnAfterALineItsFileRefused()
+        {
+            string path = AppDomain.CurrentDomain.BaseDirectory + "YGLog/locked.txt";
+            var shown = new ManualResetEventSlim();
+            Log.DelShowLog show = line => { if (line.EndsWith("-->>>after")) shown.Set(); };
+            Log.Instance.EveShowLog += show;
+            using (new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+            {
+                Log.Instance.WriteLogAdd("refused", "locked");
+                Thread.Sleep(200);
+            }
+            Log.Instance.WriteLogAdd("after", "locked");
+            Assert.True(shown.Wait(5000));
+            Log.Instance.EveShowLog -= show;
+            Assert.EndsWith("-->>>after", File.ReadAllLines(path).Last());
+        }
+
+        [Fact]
         public void ConversionsAndTheirFallbacks()
         {
             Assert.Equal(12, "12".StringToInt());
@@ -70,6 +88,8 @@ namespace Fanuc_HttpServer.Tests
             var back = new RequestBody().OpenXml(path);
             Assert.Equal(new object[] { "Fanuc", (ushort)9 }, new object[] { back.deviceType, back.toolNo });
             Assert.Null(new RequestBody().OpenXml(path + ".missing"));
+            RequestBody none = null;
+            Assert.Equal("Fanuc", none.OpenXml(path).deviceType);
         }
 
         [Fact]
@@ -77,6 +97,7 @@ namespace Fanuc_HttpServer.Tests
         {
             Assert.Equal(new byte[] { 65, 66, 0, 0 }, "AB".ReturnBtyesWtitString(4));
             Assert.Equal(30, "AB".ReturnBtyesWtitString().Length);
+            Assert.Equal(new byte[] { 65, 66 }, "ABC".ReturnBtyesWtitString(2));
             string json = new ToolsInfo { number = "3" }.Json_SerializeObject();
             Assert.Equal("3", json.Json_DeserializeObject<ToolsInfo>().number);
             Assert.Null("{bad".Json_DeserializeObject<ToolsInfo>());
@@ -122,6 +143,12 @@ namespace Fanuc_HttpServer.Tests
             [YG] public int D { get; set; }
         }
 
+        public class Nullables
+        {
+            public int? Count { get; set; }
+            public List<Row> Items { get; set; }
+        }
+
         public class Rows
         {
             [YG] public string Title { get; set; } = "title";
@@ -137,6 +164,12 @@ namespace Fanuc_HttpServer.Tests
             Assert.True(rows.ObjectWriteCVS(path));
             Assert.True(rows.ObjectWriteCVS(path));
             Assert.Equal(new[] { "a1\t1\ta2\t2\t", "a1\t1\ta2\t2\t" }, File.ReadAllLines(path, Encoding.Unicode).Select(l => l.TrimStart('\uFEFF')));
+            Assert.True(new Nullables { Items = rows.Items }.ObjectWriteCVS(path));
+            Assert.Equal("a1\t1\ta2\t2\t", File.ReadAllLines(path, Encoding.Unicode).Last());
+            rows.Items.Add(null);
+            Assert.False(rows.ObjectWriteCVS(path));
+            rows.Items.Remove(null);
+            Assert.True(rows.ObjectWriteCVS(path));
         }
 
         [Fact]

@@ -43,9 +43,18 @@ namespace BRARETEC
                 path = DateTime.Now.ToString("yyyy-MM-dd");
             }
 
-            streamWriter = new StreamWriter(Path + "\\" + path + ".txt", true);
-            streamWriter.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + "-->>>" + msg);
-            streamWriter.Close();
+            try
+            {
+                streamWriter = new StreamWriter(Path + "\\" + path + ".txt", true);
+                streamWriter.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + "-->>>" + msg);
+                streamWriter.Close();
+            }
+            catch (Exception)
+            {
+                // A file that cannot be written, e.g. one locked by another process, loses this
+                // line; it is still shown below, and the background loop goes on.
+                streamWriter?.Close();
+            }
 
 
             EveShowLog?.Invoke(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss fff") + "-->>>" + msg);

@@ -62,11 +62,11 @@ namespace System.Text
         /// <param name="value"></param>
         public static byte[] ReturnBtyesWtitString(this string value, int byteleng = 30)
         {
-            // Pads to byteleng bytes with zeros. ASCII text longer than byteleng makes Array.Copy
-            // throw, and characters outside ASCII become '?'.
+            // Pads to byteleng bytes with zeros. ASCII text longer than byteleng is cut to
+            // byteleng bytes, and characters outside ASCII become '?'.
             byte[] buffer = new byte[byteleng];
             byte[] words = Encoding.ASCII.GetBytes(value.ToClone());
-            Array.Copy(words, buffer, words.Length);
+            Array.Copy(words, buffer, Math.Min(words.Length, byteleng));
             return buffer;
         }
         /// <summary>
@@ -76,16 +76,18 @@ namespace System.Text
         public static bool Ping(this string ip)
         {
             //接线测试
-            Ping p = new Ping();
-            // Send throws on an invalid or unresolvable host rather than returning a failed
-            // status.
-            PingReply r = p.Send(ip.ToClone());
-            if (r.Status == IPStatus.Success)
+            using (Ping p = new Ping())
             {
-                return true;
+                // Send throws on an invalid or unresolvable host rather than returning a failed
+                // status.
+                PingReply r = p.Send(ip.ToClone());
+                if (r.Status == IPStatus.Success)
+                {
+                    return true;
+                }
+                else
+                    return false;
             }
-            else
-                return false;
         }
         /// <summary>
         /// 检查文件是否存在，路径不存在时创建且默认创建txt文件
@@ -97,8 +99,8 @@ namespace System.Text
             // error, returns false.
             try
             {
-                //检查文件夹在路径是否存在
-                if (!Directory.Exists(Path.GetDirectoryName(path.ToClone())))
+                //检查文件夹在路径是否存在（只有文件名时不用创建）
+                if (!string.IsNullOrEmpty(Path.GetDirectoryName(path.ToClone())) && !Directory.Exists(Path.GetDirectoryName(path.ToClone())))
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(path));
                 }
@@ -411,7 +413,8 @@ namespace System.Text
                     {
                         foreach (var item in ts)
                         {
-                            if (item.PropertyType.IsGenericType)//是否是泛型
+                            // Only a generic collection is walked; a nullable value or a null list is not.
+                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection)//是否是泛型
                             {
                                 var list = item.GetValue(t, null);
                                 int count = (int)list.GetType().GetProperty("Count").GetValue(list);
@@ -476,19 +479,21 @@ namespace System.Text
 
 
             {
+                StreamWriter sw = null;
 
                 try
                 {
-                    // Append mode creates the file if it does not exist. The stream is only closed
-                    // on success, so an exception leaves the file handle open.
+                    // Append mode creates the file if it does not exist. The writer, and with it the
+                    // stream, is closed in finally, after an exception too.
                     FileStream fs = new FileStream(path, FileMode.Append, FileAccess.Write);
-                    StreamWriter sw = new StreamWriter(fs, new UnicodeEncoding()); //构造编码，否则写入到文件的数据会被打乱
+                    sw = new StreamWriter(fs, new UnicodeEncoding()); //构造编码，否则写入到文件的数据会被打乱
                     var ts = t.GetType().GetProperties();
                     if (ts.Length > 0)
                     {
                         foreach (var item in ts)
                         {
-                            if (item.PropertyType.IsGenericType)//是否是泛型
+                            // Only a generic collection is walked; a nullable value or a null list is not.
+                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection)//是否是泛型
                             {
                                 var list = item.GetValue(t, null);
                                 int count = (int)list.GetType().GetProperty("Count").GetValue(list);
@@ -523,6 +528,10 @@ namespace System.Text
                 {
                     BRARETEC.Log.Instance.WriteLogAdd(ex.Message);
                     return false;
+                }
+                finally
+                {
+                    sw?.Close();
                 }
             }
         }

@@ -66,9 +66,11 @@ namespace System.Text
             {
                 if (t == null) { return false; }
                 XmlSerializer xml = new XmlSerializer(t.GetType());
-                StreamWriter StrWriter = new StreamWriter(path, false);
-                xml.Serialize(StrWriter, t);
-                StrWriter.Close();
+                using (StreamWriter StrWriter = new StreamWriter(path, false))
+                {
+                    xml.Serialize(StrWriter, t);
+                    StrWriter.Close();
+                }
                 return true;
             }
             catch (Exception ex)
@@ -86,14 +88,17 @@ namespace System.Text
         {
             try
             {
-                XmlSerializer xml = new XmlSerializer(t.GetType());
-                StreamReader sr = new StreamReader(path);
-                t = (T)xml.Deserialize(sr);
-                sr.Close();
+                // A null t is read as its declared type.
+                XmlSerializer xml = new XmlSerializer(t?.GetType() ?? typeof(T));
+                using (StreamReader sr = new StreamReader(path))
+                {
+                    t = (T)xml.Deserialize(sr);
+                    sr.Close();
+                }
                 return t;
             }
             catch (Exception ex)
-            { Log.Instance.WriteLogAdd(string.Format("反序列化对象:{0}失败:{1}", t.GetType(), ex.Message)); return default(T); }
+            { Log.Instance.WriteLogAdd(string.Format("反序列化对象:{0}失败:{1}", t?.GetType() ?? typeof(T), ex.Message)); return default(T); }
 
 
         }
