@@ -1,6 +1,7 @@
 // Stand-in for FANUC's FOCAS library (Fanuc.Focas1) and the controller behind it: a simulated
 // FANUC per IP and port with parameters, run state and mode, PMC areas, servo loads, spindle
-// speed, macro variables, alarms, programs, the main program, tool groups and work offsets. Only
+// speed, macro variables, alarms, programs, the main program, tool groups, work offsets and the
+// number of handles it gives out at once (MaxConnections, default 5). Only
 // the calls, structures and EW_ codes that ConDevice uses are here. The machines come from
 // machines.json ("Fanuc", keyed "ip:port"); a test may add its own to SimulatedFanuc.Machines.
 using System;
@@ -31,6 +32,8 @@ namespace Fanuc
         public List<ToolGroup> ToolGroups { get; set; } = new List<ToolGroup>();
         /// <summary>Work offsets by offset number, one value per axis.</summary>
         public Dictionary<short, int[]> WorkOffsets { get; set; } = new Dictionary<short, int[]>();
+        /// <summary>How many handles the controller gives out at once; one more is refused.</summary>
+        public int MaxConnections { get; set; } = 5;
     }
 
     public class Alarm
@@ -99,6 +102,7 @@ namespace Fanuc
             if (!SimulatedFanuc.Machines.TryGetValue(ip + ":" + port, out var m)) return EW_SOCKET;
             lock (handles)
             {
+                if (handles.Values.Count(h => h.Machine == m) >= m.MaxConnections) return EW_SOCKET;
                 FlibHndl = lastHandle = (ushort)(lastHandle % ushort.MaxValue + 1);
                 handles[FlibHndl] = new Handle { Machine = m };
             }
@@ -219,6 +223,8 @@ namespace Fanuc
         {
             var m = Find(FlibHndl)?.Machine;
             if (m == null) return EW_HANDLE;
+            // Program numbers run from O1 to O9999, so a start beyond them is refused.
+            if (top < 0 || top > 9999) return EW_NUMBER;
             short from = top;
             var dirs = m.Programs.Select(p => new PRGDIR2_data { number = ProgramNumber(p.Key), length = p.Value.Length, comment = Regex.Match(p.Value, @"\(([^)]*)\)").Groups[1].Value })
                 .Where(d => d.number >= from).OrderBy(d => d.number).Take(Math.Min((int)number, PRGDIR2.Size)).ToList();

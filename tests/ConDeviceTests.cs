@@ -76,6 +76,10 @@ namespace Fanuc_HttpServer.Tests
             Assert.Equal(13, names.Count());
             Assert.DoesNotContain("SUB", names);
             Focas1.cnc_freelibhndl(h);
+            m.Programs[Remote + "O9999"] = "O9999";
+            var listing = Task.Run(() => device.NcList("127.0.0.1", "8302"));
+            Assert.True(listing.Wait(5000));
+            Assert.Equal("O9999", listing.Result.Last().no);
         }
 
         [Fact]
@@ -90,7 +94,8 @@ namespace Fanuc_HttpServer.Tests
         [Fact]
         public void ReadWriteZofsReadsTheWorkOffsets()
         {
-            Assert.Equal(Focas1.EW_OK, device.ReadWriteZofs("127.0.0.1", "8302"));
+            for (int i = 0; i <= m.MaxConnections; i++)
+                Assert.Equal(Focas1.EW_OK, device.ReadWriteZofs("127.0.0.1", "8302"));
             m.WorkOffsets.Remove(0);
             Assert.Equal(Focas1.EW_NUMBER, device.ReadWriteZofs("127.0.0.1", "8302"));
         }

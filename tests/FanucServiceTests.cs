@@ -53,13 +53,17 @@ namespace Fanuc_HttpServer.Tests
         [Fact]
         public void CollectFillsDeviceInfoData()
         {
-            Machine(8301);
+            var m = Machine(8301);
             var r = Service.Post(Request("Collect"));
             var d = r.deviceData;
             Assert.Equal("在线", r.deviceState);
             Assert.Equal(new[] { "1234", "3", "1", "1", "55", "4500", "21", "22", "23", "12", "14", "120015", "13", "11", "5", "1", "900" },
                 new[] { d.MainProg, d.Status, d.Mode, d.EMG, d.ActFeed, d.ActSpindle, d.ServoLoadX, d.ServoLoadY, d.ServoLoadZ, d.PowerOnTime, d.AccumulateCuttingTime, d.CuttingTimePerCycle, d.WorkTime, d.Part_Count, d.ToolNo, d.IsAlarm, d.ToolLife });
             Assert.Null(d.CurProg);
+            // A failed read frees its handle, so the controller keeps answering.
+            m.Parameters.Remove(6750);
+            for (int i = 0; i <= m.MaxConnections; i++)
+                Assert.Equal("error", Service.Post(Request("Collect")).deviceData.PowerOnTime);
         }
 
         [Fact]
@@ -118,11 +122,13 @@ namespace Fanuc_HttpServer.Tests
             var write = Request("Write");
             write.address = "R0100";
             write.value = "12";
+            m.Pmc[5][101] = 0x5A;
             Assert.True(Service.Post(write).result);
             Assert.Equal(0x12, m.Pmc[5][100]);
             var read = Request("Read");
             read.address = "R0100";
             Assert.Equal("00010010", Service.Post(read).msg);
+            Assert.Equal(0x5A, m.Pmc[5][101]);
         }
 
         [Theory]

@@ -148,10 +148,11 @@ namespace fanuc采集
                         ret = Focas1.cnc_pdf_del(FlibHndl, FanucRemotePath + name);
                     }
                 }
-                // If download setup fails, the method returns here without freeing the handle.
+                // If download setup fails, the method frees the handle and returns here.
                 ret = Focas1.cnc_dwnstart4(FlibHndl, 0, FanucRemotePath);
                 if (ret != Focas1.EW_OK)
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return ret;
                 }
 
@@ -177,8 +178,9 @@ namespace fanuc采集
                 }
 
                 // dwnend4 always runs after the loop, even after an error, so the download session
-                // is closed. A successful end result replaces any earlier error code.
-                ret = Focas1.cnc_dwnend4(FlibHndl);
+                // is closed. An earlier error code is kept; otherwise the end result is returned.
+                int endRet = Focas1.cnc_dwnend4(FlibHndl);
+                if (ret == Focas1.EW_OK) ret = endRet;
                 Focas1.cnc_freelibhndl(FlibHndl);
             }
             return ret;
@@ -393,11 +395,11 @@ namespace fanuc采集
                     break;
                 }
             }
-            ushort FlibLength = 10;
+            ushort FlibLength = 9;
             Focas1.IODBPMC0 PMC_Data = new Focas1.IODBPMC0
             {
                 datano_s = Convert.ToInt16(data_address),//起始地址
-                datano_e = Convert.ToInt16(data_address + 1),//结束地址
+                datano_e = Convert.ToInt16(data_address),//结束地址
                 type_a = Convert.ToInt16(datatype),//NC R0 - R1000
                 type_d = 0,//BYTE
             };
@@ -410,7 +412,7 @@ namespace fanuc采集
                 nDATA[nLoop] = Convert.ToByte(strIN[nLoop], 16);
             }
             PMC_Data.cdata = nDATA;
-            // The length 10 is 8 header bytes plus 2 data bytes, matching the two-byte range
+            // The length 9 is 8 header bytes plus 1 data byte, matching the one-byte range
             // above.
             int ret = Focas1.pmc_wrpmcrng(FANUC.Fanuc.h, FlibLength, PMC_Data);
             return ret;
@@ -514,7 +516,7 @@ namespace fanuc采集
             if (ret == Focas1.EW_OK)
             {
                 // The results of the four reads are never used, and only the last return code
-                // reaches the caller. The handle is never freed.
+                // reaches the caller. The handle is freed after the last read.
                 ret = Focas1.cnc_rdzofsr(FlibHndl, 1, 1, 1, 12, top_num);
                 if (ret == Focas1.EW_OK)
                 {
@@ -531,6 +533,7 @@ namespace fanuc采集
                 if (ret == Focas1.EW_OK)
                 {
                 }
+                Focas1.cnc_freelibhndl(FlibHndl);
             }
             return ret;
         }
@@ -557,8 +560,8 @@ namespace fanuc采集
                 }
                 else
                 {
-                    // Failure paths return without freeing the handle. The same pattern holds in
-                    // the reading methods below.
+                    Focas1.cnc_freelibhndl(FlibHndl);
+                    // Failure paths free the handle too, as in the reading methods below.
                     return "error";
                 }
             }
@@ -589,6 +592,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
 
@@ -621,6 +625,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -652,6 +657,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -693,6 +699,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -727,6 +734,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -761,6 +769,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -793,6 +802,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -826,6 +836,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -860,6 +871,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -892,6 +904,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -935,11 +948,13 @@ namespace fanuc采集
                     }
                     else
                     {
+                        Focas1.cnc_freelibhndl(FlibHndl);
                         return "error";
                     }
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -973,6 +988,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -1006,6 +1022,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
             }
@@ -1039,6 +1056,7 @@ namespace fanuc采集
                 }
                 else
                 {
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return "error";
                 }
 
@@ -1210,8 +1228,7 @@ namespace fanuc采集
                     else
                     {
                         // When there are no alarms, the list holds one placeholder entry with no
-                        // "0". On a read failure the same placeholder is returned and the handle
-                        // is not freed.
+                        // "0". On a read failure the same placeholder is returned.
                         IsAlarm = "0";
                         AlmInfo dizi = new AlmInfo();
                         dizi.no = "0";
@@ -1228,6 +1245,7 @@ namespace fanuc采集
                     dizi.no = "0";
                     dizi.msg = "无报警";
                     list_alm.Add(dizi);
+                    Focas1.cnc_freelibhndl(FlibHndl);
                     return list_alm;
                 }
             }
@@ -1307,7 +1325,7 @@ namespace fanuc采集
                             number1 = (short)(count + 1);
                         }
                     }
-                } while (number != 0);
+                } while (ret == Focas1.EW_OK && number != 0);
                 Focas1.cnc_freelibhndl(FlibHndl);
             }
             return ncInfo;
