@@ -414,9 +414,8 @@ namespace System.Text
                         foreach (var item in ts)
                         {
                             // Only a generic collection is walked; a nullable value or a null list is not.
-                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection)//是否是泛型
+                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection list)//是否是泛型
                             {
-                                var list = item.GetValue(t, null);
                                 int count = (int)list.GetType().GetProperty("Count").GetValue(list);
                                 for (int jl = 0; jl < count; jl++)
                                 {
@@ -493,9 +492,8 @@ namespace System.Text
                         foreach (var item in ts)
                         {
                             // Only a generic collection is walked; a nullable value or a null list is not.
-                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection)//是否是泛型
+                            if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection list)//是否是泛型
                             {
-                                var list = item.GetValue(t, null);
                                 int count = (int)list.GetType().GetProperty("Count").GetValue(list);
                                 for (int jl = 0; jl < count; jl++)
                                 {

@@ -86,10 +86,11 @@ namespace System.Text
         /// <returns></returns>
         public static T OpenXml<T>(this T t, string path)
         {
+            // A null t is read as its declared type.
+            Type type = t?.GetType() ?? typeof(T);
             try
             {
-                // A null t is read as its declared type.
-                XmlSerializer xml = new XmlSerializer(t?.GetType() ?? typeof(T));
+                XmlSerializer xml = new XmlSerializer(type);
                 using (StreamReader sr = new StreamReader(path))
                 {
                     t = (T)xml.Deserialize(sr);
@@ -98,7 +99,7 @@ namespace System.Text
                 return t;
             }
             catch (Exception ex)
-            { Log.Instance.WriteLogAdd(string.Format("反序列化对象:{0}失败:{1}", t?.GetType() ?? typeof(T), ex.Message)); return default(T); }
+            { Log.Instance.WriteLogAdd(string.Format("反序列化对象:{0}失败:{1}", type, ex.Message)); return default(T); }
 
 
         }
