@@ -133,7 +133,6 @@ namespace fanuc采集
             int ret = Focas1.cnc_allclibhndl3(IP, Convert.ToUInt16(port), 120, out FlibHndl);
             if (ret == Focas1.EW_OK)
             {
-                int sequence_num;
                 // O7999 is made the main program first so that the selected program is not one of
                 // those deleted below; O7999 itself is on the keep list.
                 ret = Focas1.cnc_pdf_slctmain(FlibHndl, FanucRemotePath + "O7999");
@@ -267,7 +266,7 @@ namespace fanuc采集
                     case Focas1.EW_NUMBER: break;
                     case Focas1.EW_OK:
                         // Only entries with data_kind 1 are added to the list.
-                        if (adirData.data_kind.ToString() == "1")
+                        if (adirData.data_kind == 1)
                         {
                             try
                             {
@@ -304,13 +303,12 @@ namespace fanuc采集
                 ret = Focas1.cnc_pdf_slctmain(FlibHndl, FanucRemotePath + "O" + ncLogicalName);
                 string W_address = "R0372";
                 string R_address = "R0373";
-                string F_address = "R0374";
                 string okData = "00000000";
                 // WriterPmc and ReadPmc use the shared FANUC.Fanuc.h handle, so it is pointed at
                 // the FlibHndl opened here.
                 FANUC.Fanuc.h = FlibHndl;
                 ret = WriterPmc(W_address, okData);
-                if (ret == 0)
+                if (ret == Focas1.EW_OK)
                 {
                     // Waits until the PMC sets bit 0 of R0373.
                     while (true)
@@ -388,7 +386,7 @@ namespace fanuc采集
             int data_address = int.Parse(address.Substring(1, 4).TrimStart('0') == "" ? "0" : address.Substring(1, 4).TrimStart('0'));
             for (int i = 0; i < pmcAddress.Keys.Count; i++)
             {
-                if (pmcAddress[i].ToString() == pmc_address)
+                if (pmcAddress[i] == pmc_address)
                 {
                     // An unknown letter leaves datatype 0, which is the G area.
                     datatype = Convert.ToInt16(i);
@@ -400,7 +398,7 @@ namespace fanuc采集
             {
                 datano_s = Convert.ToInt16(data_address),//起始地址
                 datano_e = Convert.ToInt16(data_address),//结束地址
-                type_a = Convert.ToInt16(datatype),//NC R0 - R1000
+                type_a = datatype,//NC R0 - R1000
                 type_d = 0,//BYTE
             };
             string[] strIN = { oneData };
@@ -432,7 +430,7 @@ namespace fanuc采集
                 int data_address = int.Parse(address.Substring(1, 4).TrimStart('0') == "" ? "0" : address.Substring(1, 4).TrimStart('0'));
                 for (int i = 0; i < pmcAddress.Keys.Count; i++)
                 {
-                    if (pmcAddress[i].ToString() == pmc_address)
+                    if (pmcAddress[i] == pmc_address)
                     {
                         datatype = i;
                         break;
@@ -440,12 +438,11 @@ namespace fanuc采集
                 }
                 short adr_type = Convert.ToInt16(datatype);
                 short data_type = 0;
-                // The names are swapped: e_number holds the start address and s_number1 holds
-                // start plus one, and they are passed in that order.
-                ushort e_number = Convert.ToUInt16(data_address);
-                ushort s_number1 = Convert.ToUInt16(data_address + 1);
+                // s_number is the start address and e_number is start plus one.
+                ushort s_number = Convert.ToUInt16(data_address);
+                ushort e_number = Convert.ToUInt16(data_address + 1);
                 ushort length = 0;
-                ushort _1stdata_len = Convert.ToUInt16((s_number1 - e_number) + 1);
+                ushort _1stdata_len = Convert.ToUInt16((e_number - s_number) + 1);
                 switch (data_type)
                 {
                     case 0:
@@ -461,15 +458,14 @@ namespace fanuc采集
                         break;
                 }
                 Focas1.IODBPMC0 PMC_Data = new Focas1.IODBPMC0();
-                int ret = Focas1.pmc_rdpmcrng(FANUC.Fanuc.h, adr_type, data_type, e_number, s_number1, length, PMC_Data);
-                if (ret == 0)
+                int ret = Focas1.pmc_rdpmcrng(FANUC.Fanuc.h, adr_type, data_type, s_number, e_number, length, PMC_Data);
+                if (ret == Focas1.EW_OK)
                 {
                     byte[] cdata = PMC_Data.cdata;
                     // The loop runs only once, from start to start+1, so only the byte at the
                     // start address is decoded.
-                    for (int i = e_number, j = 0; i < s_number1; i++, j++)
+                    for (int i = s_number, j = 0; i < e_number; i++, j++)
                     {
-                        string pmc = getpmcadd(PMC_Data.type_a, (ushort)i);
                         // The byte's own bits, for example 0x12 gives "00010010".
                         int b = cdata[j];
                         string a = Convert.ToString(b, 2).PadLeft(8, '0');
@@ -479,9 +475,8 @@ namespace fanuc采集
                     }
                 }
             }
-            catch (Exception exp)
+            catch (Exception)
             {
-                exp.ToString();
                 // Any exception, including a bad address, returns null.
                 return oneInfo;
             }
@@ -616,7 +611,6 @@ namespace fanuc采集
             {
                 Focas1.ODBST buf;
                 buf = new Focas1.ODBST();
-                string[] info = new String[3];
                 ret = Focas1.cnc_statinfo(FlibHndl, buf);
                 if (ret == Focas1.EW_OK)
                 {
@@ -648,7 +642,6 @@ namespace fanuc采集
             {
                 Focas1.ODBST buf;
                 buf = new Focas1.ODBST();
-                string[] info = new String[3];
                 ret = Focas1.cnc_statinfo(FlibHndl, buf);
                 if (ret == Focas1.EW_OK)
                 {
@@ -689,9 +682,9 @@ namespace fanuc采集
                     // The byte becomes two hex digits. Taking the high nibble and bit 0 of that
                     // nibble means this tests bit 4 of G0008. For example, 0x10 gives "1" and 0x00
                     // gives "0".
-                    string data2 = Convert.ToString(data[1], 16).ToString().PadLeft(2, '0').ToUpper();
+                    string data2 = Convert.ToString(data[1], 16).PadLeft(2, '0').ToUpper();
                     // The high digit is parsed as hex, so bytes from 0xA0 work too.
-                    string data3 = Convert.ToString(Convert.ToInt32(data2.ToString().Substring(0, 1), 16), 2).PadLeft(4, '0').Substring(3, 1);
+                    string data3 = Convert.ToString(Convert.ToInt32(data2.Substring(0, 1), 16), 2).PadLeft(4, '0').Substring(3, 1);
                     if (data3 == "1")
                         return "1";
                     else
@@ -758,10 +751,10 @@ namespace fanuc采集
             {
                 Focas1.ODBSVLOAD buf;
                 buf = new Focas1.ODBSVLOAD();
-                short dummy = 6;
+                short axisNum = 6;
                 // Asks for 6 axes. svload1, svload2 and svload3 are the first three entries
                 // returned, taken as X, Y and Z.
-                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref dummy, buf);
+                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref axisNum, buf);
                 if (ret == Focas1.EW_OK)
                 {
                     Focas1.cnc_freelibhndl(FlibHndl);
@@ -793,8 +786,8 @@ namespace fanuc采集
             {
                 Focas1.ODBSVLOAD buf;
                 buf = new Focas1.ODBSVLOAD();
-                short dummy = 6;
-                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref dummy, buf);
+                short axisNum = 6;
+                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref axisNum, buf);
                 if (ret == Focas1.EW_OK)
                 {
                     Focas1.cnc_freelibhndl(FlibHndl);
@@ -827,8 +820,8 @@ namespace fanuc采集
             {
                 Focas1.ODBSVLOAD buf;
                 buf = new Focas1.ODBSVLOAD();
-                short dummy = 6;
-                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref dummy, buf);
+                short axisNum = 6;
+                ret = Focas1.cnc_rdsvmeter(FlibHndl, ref axisNum, buf);
                 if (ret == Focas1.EW_OK)
                 {
                     Focas1.cnc_freelibhndl(FlibHndl);
@@ -1216,10 +1209,10 @@ namespace fanuc采集
                             // counted.
                             if (Info2.GetField("alm_msg").GetValue(img).ToString() != "")
                             {
-                                AlmInfo dizi = new AlmInfo();
-                                dizi.no = (Convert.ToInt32(Info2.GetField("alm_no").GetValue(img).ToString())).ToString();
-                                dizi.msg = Info2.GetField("alm_msg").GetValue(img).ToString();
-                                list_alm.Add(dizi);
+                                AlmInfo almInfo = new AlmInfo();
+                                almInfo.no = Info2.GetField("alm_no").GetValue(img).ToString();
+                                almInfo.msg = Info2.GetField("alm_msg").GetValue(img).ToString();
+                                list_alm.Add(almInfo);
                             }
                         }
                         Focas1.cnc_freelibhndl(FlibHndl);
@@ -1230,10 +1223,10 @@ namespace fanuc采集
                         // When there are no alarms, the list holds one placeholder entry with no
                         // "0". On a read failure the same placeholder is returned.
                         IsAlarm = "0";
-                        AlmInfo dizi = new AlmInfo();
-                        dizi.no = "0";
-                        dizi.msg = "无报警";
-                        list_alm.Add(dizi);
+                        AlmInfo almInfo = new AlmInfo();
+                        almInfo.no = "0";
+                        almInfo.msg = "无报警";
+                        list_alm.Add(almInfo);
                         Focas1.cnc_freelibhndl(FlibHndl);
                         return list_alm;
                     }
@@ -1241,10 +1234,10 @@ namespace fanuc采集
                 else
                 {
                     IsAlarm = "0";
-                    AlmInfo dizi = new AlmInfo();
-                    dizi.no = "0";
-                    dizi.msg = "无报警";
-                    list_alm.Add(dizi);
+                    AlmInfo almInfo = new AlmInfo();
+                    almInfo.no = "0";
+                    almInfo.msg = "无报警";
+                    list_alm.Add(almInfo);
                     Focas1.cnc_freelibhndl(FlibHndl);
                     return list_alm;
                 }
