@@ -24,8 +24,6 @@ namespace Fanuc_HttpServer.opcuaserver
         public static Dictionary<string, Server> deviceList { get; set; } = new Dictionary<string, Server>();
         public ResponseBody requestHttpServer(RequestBody requestBody)
         {
-            string serverAddr = requestBody.serverUrl;
-            string port = requestBody.port;
             string type = requestBody.type;
             ResponseBody responseBody = new ResponseBody();
             //判断网络是否异常
@@ -73,15 +71,14 @@ namespace Fanuc_HttpServer.opcuaserver
                     else if (type == ActionTypeEnum.Collect.ToString())
                     {
                         //建立连接 查询基本数据信息
-                        var dics = new List<string>();
-                        dics.Add("ns=2;s=/Channel/GeometricAxis/feedRateOvr");//进给倍率
-                        dics.Add("ns=2;s=/Channel/State/acFZ");//位置跟踪滞后反馈
-                        dics.Add("ns=2;s=/Channel/Spindle/speedOvr");//主轴倍率
-                        dics.Add("ns=2;s=/Channel/Spindle/actSpeed");//主轴速度
-                        dics.Add("ns=2;s=/Channel/ProgramInfo/selectedWorkPProg");//主程序
-                        dics.Add("ns=2;s=/Nck/ChannelDiagnose/poweronTime"); //开机时间
-                        var results = opcServer.ReadValues(dics);
-                        RunDatasInfo runDatasInfo = new RunDatasInfo();
+                        var nodes = new List<string>();
+                        nodes.Add("ns=2;s=/Channel/GeometricAxis/feedRateOvr");//进给倍率
+                        nodes.Add("ns=2;s=/Channel/State/acFZ");//位置跟踪滞后反馈
+                        nodes.Add("ns=2;s=/Channel/Spindle/speedOvr");//主轴倍率
+                        nodes.Add("ns=2;s=/Channel/Spindle/actSpeed");//主轴速度
+                        nodes.Add("ns=2;s=/Channel/ProgramInfo/selectedWorkPProg");//主程序
+                        nodes.Add("ns=2;s=/Nck/ChannelDiagnose/poweronTime"); //开机时间
+                        var results = opcServer.ReadValues(nodes);
                         for (int i = 0; i < results.Count; i++)
                         {
                             if (i == 0)
@@ -142,7 +139,7 @@ namespace Fanuc_HttpServer.opcuaserver
                     {
                         var path = requestBody.path;
                         var pathName = "";
-                        var returnInfo = opcServer.MethodCallSelectProgram(UPLOAD_NC_PATH + TEMP_NC_NAME, Convert.ToUInt32(CHANNEL_NO)).status;//执行 选择NC文件
+                        opcServer.MethodCallSelectProgram(UPLOAD_NC_PATH + TEMP_NC_NAME, Convert.ToUInt32(CHANNEL_NO));//执行 选择NC文件
                         try
                         {
                             string extension = Path.GetExtension(path);
@@ -186,7 +183,7 @@ namespace Fanuc_HttpServer.opcuaserver
 
                         //上传成功才选择新文件
                         if (responseBody.result)
-                            returnInfo = opcServer.MethodCallSelectProgram(pathName, Convert.ToUInt32(CHANNEL_NO)).status;//执行 选择NC文件
+                            opcServer.MethodCallSelectProgram(pathName, Convert.ToUInt32(CHANNEL_NO));//执行 选择NC文件
 
                     }
                     else

@@ -175,16 +175,16 @@ namespace OPCUA.Device
                 {
                     return res;
                 }
-                var extestion = Path.GetExtension(filename);
-                if (string.IsNullOrWhiteSpace(extestion) || !extestion.ToUpper().Equals(".MPF"))
+                var extension = Path.GetExtension(filename);
+                if (string.IsNullOrWhiteSpace(extension) || !extension.ToUpper().Equals(".MPF"))
                 {
                     return false;
                 }
                 try
                 {
                     // The second argument is always 1.
-                    string xs = opcserver.MethodCallSelectProgram(filename, Convert.ToUInt32(1)).status;
-                    if (xs.Equals("Good"))
+                    string status = opcserver.MethodCallSelectProgram(filename, 1).status;
+                    if (status.Equals("Good"))
                         res = true;
                 }
                 catch (Exception ex)
@@ -212,15 +212,15 @@ namespace OPCUA.Device
                 {
                     return res;
                 }
-                var extestion = Path.GetExtension(filename);
-                if (string.IsNullOrWhiteSpace(extestion) || !extestion.ToUpper().Equals(".MPF"))
+                var extension = Path.GetExtension(filename);
+                if (string.IsNullOrWhiteSpace(extension) || !extension.ToUpper().Equals(".MPF"))
                 {
                     return false;
                 }
                 try
                 {
-                    string xs = opcserver.MethodCallSelectProgram(path + filename, Convert.ToUInt32(1)).status;
-                    if (xs.Equals("Good"))
+                    string status = opcserver.MethodCallSelectProgram(path + filename, 1).status;
+                    if (status.Equals("Good"))
                         res = true;
                 }
                 catch (Exception ex)
@@ -399,7 +399,6 @@ namespace OPCUA.Device
                     {
                         try
                         {
-                            EndpointDescriptionCollection edpts = opcserver.GetEndpoints(t);
                             opcserver.GetEndpoints(t).Where(n => n.EndpointUrl.Equals(url)).FirstOrDefault().FirstOrDefaultYG((tt) =>
                             {
                                 try
@@ -461,7 +460,6 @@ namespace OPCUA.Device
                     {
                         try
                         {
-                            EndpointDescriptionCollection edpts = serverOpcUa.GetEndpoints(t);
                             serverOpcUa.GetEndpoints(t).Where(n => n.EndpointUrl.Equals(url)).FirstOrDefault().FirstOrDefaultYG((tt) =>
                             {
                                 try
@@ -549,8 +547,8 @@ namespace OPCUA.Device
             // is only logged.
             try
             {
-                string extestion = Path.GetExtension(file);
-                if (string.IsNullOrWhiteSpace(extestion))
+                string extension = Path.GetExtension(file);
+                if (string.IsNullOrWhiteSpace(extension))
                 {
                     return;
                 }
@@ -559,7 +557,7 @@ namespace OPCUA.Device
                 {
                     // Creates the target file first. The result is not checked; the copy follows
                     // regardless.
-                    var createres = opcserver.MethodCallCreateNewFile("Sinumerik/FileSystem/NCExtend/webApiMESFILE/", Path.GetFileName(file), true);
+                    opcserver.MethodCallCreateNewFile("Sinumerik/FileSystem/NCExtend/webApiMESFILE/", Path.GetFileName(file), true);
 
                     byte[] buff = opcserver.ReadFile(file);
                     int bytesize = 5000;
