@@ -416,27 +416,27 @@ namespace System.Text
                             // Only a generic collection is walked; a nullable value or a null list is not.
                             if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection list)//是否是泛型
                             {
-                                int count = (int)list.GetType().GetProperty("Count").GetValue(list);
+                                int count = list.Count;
                                 for (int jl = 0; jl < count; jl++)
                                 {
-                                    object itema = list.GetType().GetProperty("Item").GetValue(list, new object[] { jl });
+                                    object listItem = list.GetType().GetProperty("Item").GetValue(list, new object[] { jl });
                                     // An item whose Item_type property is "Elect" ends the walk of
                                     // that list, so it and every later item are skipped.
-                                    if (itema.GetType().GetProperties().Where(m => m.Name.Equals("Item_type") && m.GetValue(itema).Equals("Elect")).Count() > 0)
+                                    if (listItem.GetType().GetProperties().Where(m => m.Name.Equals("Item_type") && m.GetValue(listItem).Equals("Elect")).Count() > 0)
                                     {
                                         break;//电信息
                                     }
                                     else
-                                        ObjectWriteCVS(itema, sw, ishead);
+                                        ObjectWriteCVS(listItem, sw, ishead);
                                 }
 
                             }
                             else
                             {
-                                var esx = item.GetCustomAttributes(false);
-                                if (esx != null && esx.Count() > 0)
+                                var attributes = item.GetCustomAttributes(false);
+                                if (attributes != null && attributes.Count() > 0)
                                 {
-                                    YGAttribute ygs = item.GetCustomAttributes(false)[0] as YGAttribute;
+                                    YGAttribute ygs = attributes[0] as YGAttribute;
                                     if (ygs != null && ygs.IsWrite)
                                     {
                                         if (ishead)
@@ -494,19 +494,19 @@ namespace System.Text
                             // Only a generic collection is walked; a nullable value or a null list is not.
                             if (item.PropertyType.IsGenericType && item.GetValue(t, null) is System.Collections.ICollection list)//是否是泛型
                             {
-                                int count = (int)list.GetType().GetProperty("Count").GetValue(list);
+                                int count = list.Count;
                                 for (int jl = 0; jl < count; jl++)
                                 {
-                                    object itema = list.GetType().GetProperty("Item").GetValue(list, new object[] { jl });
-                                    foreach (var items in itema.GetType().GetProperties())
+                                    object listItem = list.GetType().GetProperty("Item").GetValue(list, new object[] { jl });
+                                    foreach (var itemProperty in listItem.GetType().GetProperties())
                                     {
-                                        var esx = items.GetCustomAttributes(false);
-                                        if (esx != null && esx.Count() > 0)
+                                        var attributes = itemProperty.GetCustomAttributes(false);
+                                        if (attributes != null && attributes.Count() > 0)
                                         {
-                                            YGAttribute ygs = items.GetCustomAttributes(false)[0] as YGAttribute;
+                                            YGAttribute ygs = attributes[0] as YGAttribute;
                                             if (ygs != null && ygs.IsWrite)
                                             {
-                                                sw.Write(items.GetValue(itema));
+                                                sw.Write(itemProperty.GetValue(listItem));
                                                 sw.Write("\t");
                                             }
                                         }
