@@ -884,115 +884,115 @@ public class MaCls
   [DllImport("NTIFDLL.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
   public static extern int MazGetToolDataNum(ushort flibHndl, ushort head, ref int tdnum);
   [DllImport("NTIFDLL.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-  public static extern int MazGetToolData(ushort param0, ushort param1, ushort param2, ref MAZ_TDALL param3);
+  public static extern int MazGetToolData(ushort flibHndl, ushort param1, ushort param2, ref MAZ_TDALL param3);
   [DllImport("NTIFDLL.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]   
-  public static extern int MazGetAllToolData(ushort param0, ushort param1, int param2, [Out, In]MAZ_TD[] param3);
+  public static extern int MazGetAllToolData(ushort flibHndl, ushort param1, int param2, [Out, In]MAZ_TD[] param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunMode(ushort param0, ushort param1, ref short param2);
+  public static extern int MazGetRunMode(ushort flibHndl, ushort param1, ref short param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetSpindleLoad(ushort param0, ushort param1, ref ushort param2);
+  public static extern int MazGetSpindleLoad(ushort flibHndl, ushort param1, ref ushort param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetOrderSpindleRev(ushort param0, ushort param1, ref int param2);
+  public static extern int MazGetOrderSpindleRev(ushort flibHndl, ushort param1, ref int param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetCurrentSpindleRev(ushort param0, ushort param1, ref int param2);
+  public static extern int MazGetCurrentSpindleRev(ushort flibHndl, ushort param1, ref int param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetFeedOverRide(ushort param0, ushort param1, ref ushort param2);
+  public static extern int MazGetFeedOverRide(ushort flibHndl, ushort param1, ref ushort param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetCurrentTool(ushort param0, ushort param1, ref MAZ_TOOLINFO param2);
+  public static extern int MazGetCurrentTool(ushort flibHndl, ushort param1, ref MAZ_TOOLINFO param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetPartsCount(ushort param0, ushort param1, ref int param2);
+  public static extern int MazGetPartsCount(ushort flibHndl, ushort param1, ref int param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunningSts(ushort param0, ushort param1, ref short param2);
+  public static extern int MazGetRunningSts(ushort flibHndl, ushort param1, ref short param2);
   /// <summary>
   /// Both path strings are passed as null-terminated ANSI text.
   /// </summary>
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazReceiveProgram(ushort param0, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3);
+  public static extern int MazReceiveProgram(ushort flibHndl, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSendProgram(ushort param0, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3);
+  public static extern int MazSendProgram(ushort flibHndl, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3);
   /// <summary>
   /// Same as MazSendProgram with one additional short argument.
   /// </summary>
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSendProgram2(ushort param0, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3, short param4);
+  public static extern int MazSendProgram2(ushort flibHndl, [In, MarshalAs(UnmanagedType.LPStr)] string param1, [In, MarshalAs(UnmanagedType.LPStr)] string param2, short param3, short param4);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazDeleteProgram(ushort param0, [In, MarshalAs(UnmanagedType.LPStr)] string param1);
+  public static extern int MazDeleteProgram(ushort flibHndl, [In, MarshalAs(UnmanagedType.LPStr)] string param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSetMainPro(ushort param0, short head, [In, MarshalAs(UnmanagedType.LPStr)] string param1);
+  public static extern int MazSetMainPro(ushort flibHndl, short head, [In, MarshalAs(UnmanagedType.LPStr)] string param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAlarm(ushort param0, ref MAZ_ALARMALL param1);
+  public static extern int MazGetAlarm(ushort flibHndl, ref MAZ_ALARMALL param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAlarmHis(ushort param0, ref MAZ_ALARMHIS param1);
+  public static extern int MazGetAlarmHis(ushort flibHndl, ref MAZ_ALARMHIS param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetMainteCheck(ushort param0, ref MAZ_MAINTE_CHECK param1);
+  public static extern int MazGetMainteCheck(ushort flibHndl, ref MAZ_MAINTE_CHECK param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRangedRReg(ushort param0, int param1, int param2, ref int param3);
+  public static extern int MazGetRangedRReg(ushort flibHndl, int param1, int param2, ref int param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetNcPowerOnTime(ushort param0, ref MAZ_NCONTIME param1);
+  public static extern int MazGetNcPowerOnTime(ushort flibHndl, ref MAZ_NCONTIME param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunningTime(ushort param0, ushort param1, ref MAZ_NCTIME param2);
+  public static extern int MazGetRunningTime(ushort flibHndl, ushort param1, ref MAZ_NCTIME param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetPreparationTime(ushort param0, ushort param1, ref MAZ_NCTIME param2);
+  public static extern int MazGetPreparationTime(ushort flibHndl, ushort param1, ref MAZ_NCTIME param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAccumulatedTime(ushort param0, ushort param1, ref MAZ_ACCUM_TIME param2);
+  public static extern int MazGetAccumulatedTime(ushort flibHndl, ushort param1, ref MAZ_ACCUM_TIME param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetClientVer(ushort param0, ref MAZ_VERINFO param1);
+  public static extern int MazGetClientVer(ushort flibHndl, ref MAZ_VERINFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetServerVer(ushort param0, ref MAZ_VERINFO param1);
+  public static extern int MazGetServerVer(ushort flibHndl, ref MAZ_VERINFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetNCVersionInfo(ushort param0, ref MAZ_NC_VERINFO param1);
+  public static extern int MazGetNCVersionInfo(ushort flibHndl, ref MAZ_NC_VERINFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAxisInfo(ushort param0, ref MTC_AXIS_INFO param1);
+  public static extern int MazGetAxisInfo(ushort flibHndl, ref MTC_AXIS_INFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetSpindleInfo(ushort param0, ref MTC_SPINDLE_INFO param1);
+  public static extern int MazGetSpindleInfo(ushort flibHndl, ref MTC_SPINDLE_INFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetProgramInfo(ushort param0, ref MTC_PROGRAM_INFO param1);
+  public static extern int MazGetProgramInfo(ushort flibHndl, ref MTC_PROGRAM_INFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunningInfo(ushort param0, ref MTC_RUNNING_INFO param1);
+  public static extern int MazGetRunningInfo(ushort flibHndl, ref MTC_RUNNING_INFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetMagazineToolNum(ushort param0, ushort param1, ref int param2);
+  public static extern int MazGetMagazineToolNum(ushort flibHndl, ushort param1, ref int param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetToolLife(ushort param0, ushort param1, short param2, ref MAZ_TLIFEALL param3);
+  public static extern int MazGetToolLife(ushort flibHndl, ushort param1, short param2, ref MAZ_TLIFEALL param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetToolDataComp(ushort param0, ushort param1, short param2, ref MAZ_TDCOMPALL param3);
+  public static extern int MazGetToolDataComp(ushort flibHndl, ushort param1, short param2, ref MAZ_TDCOMPALL param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSetToolDataComp(ushort param0, ushort param1, short param2, ref MAZ_TDCOMPALL param3);
+  public static extern int MazSetToolDataComp(ushort flibHndl, ushort param1, short param2, ref MAZ_TDCOMPALL param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetToolOffsetComp(ushort param0, ushort param1, short param2, ref MAZ_TOFFCOMP param3);
+  public static extern int MazGetToolOffsetComp(ushort flibHndl, ushort param1, short param2, ref MAZ_TOFFCOMP param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSetToolOffsetComp(ushort param0, ushort param1, short param2, ref MAZ_TOFFCOMP param3);
+  public static extern int MazSetToolOffsetComp(ushort flibHndl, ushort param1, short param2, ref MAZ_TOFFCOMP param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetToolOffsetInfo(ushort param0, ref MAZ_TOFFINFO param1);
+  public static extern int MazGetToolOffsetInfo(ushort flibHndl, ref MAZ_TOFFINFO param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazDeleteToolData(ushort param0, ushort param1, ushort param2);
+  public static extern int MazDeleteToolData(ushort flibHndl, ushort param1, ushort param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAllToolData(ushort param0, ushort param1, int param2, ref MAZ_TD param3);
+  public static extern int MazGetAllToolData(ushort flibHndl, ushort param1, int param2, ref MAZ_TD param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSetToolData(ushort param0, ushort param1, ushort param2, ref MAZ_TDALL param3, ref MAZ_TD_ERRORALL param4);
+  public static extern int MazSetToolData(ushort flibHndl, ushort param1, ushort param2, ref MAZ_TDALL param3, ref MAZ_TD_ERRORALL param4);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetMachineType(ushort param0, ref MAZ_MAC_TYPE param1);
+  public static extern int MazGetMachineType(ushort flibHndl, ref MAZ_MAC_TYPE param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetMainPro(ushort param0, ushort param1, ref MAZ_PROINFO param2);
+  public static extern int MazGetMainPro(ushort flibHndl, ushort param1, ref MAZ_PROINFO param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunningPro(ushort param0, ushort param1, ref MAZ_PROINFO param2);
+  public static extern int MazGetRunningPro(ushort flibHndl, ushort param1, ref MAZ_PROINFO param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRunningPro2(ushort param0, ushort param1, ref MAZ_PROINFO2 param2);
+  public static extern int MazGetRunningPro2(ushort flibHndl, ushort param1, ref MAZ_PROINFO2 param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetAxisLoad(ushort param0, ref MAZ_AXISLOAD param1);
+  public static extern int MazGetAxisLoad(ushort flibHndl, ref MAZ_AXISLOAD param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetFeed(ushort param0, ushort param1, ref MAZ_FEED param2);
+  public static extern int MazGetFeed(ushort flibHndl, ushort param1, ref MAZ_FEED param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRangedRRegister(ushort param0, int param1, int param2, ref int param3);
+  public static extern int MazGetRangedRRegister(ushort flibHndl, int param1, int param2, ref int param3);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRapidOverRide(ushort param0, ushort param1, ref ushort param2);
+  public static extern int MazGetRapidOverRide(ushort flibHndl, ushort param1, ref ushort param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetSpindleOverRide(ushort param0, ushort param1, ref ushort param2);
+  public static extern int MazGetSpindleOverRide(ushort flibHndl, ushort param1, ref ushort param2);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetCmnVarInfo(ushort param0, ref short param1);
+  public static extern int MazGetCmnVarInfo(ushort flibHndl, ref short param1);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazGetRangedCmnVar(ushort param0, short param1, short param2, short param3, ref double param4);
+  public static extern int MazGetRangedCmnVar(ushort flibHndl, short param1, short param2, short param3, ref double param4);
   [DllImport("NTIFDLL.dll")]
-  public static extern int MazSetRangedCmnVar(ushort param0, short param1, short param2, short param3, ref double param4);
+  public static extern int MazSetRangedCmnVar(ushort flibHndl, short param1, short param2, short param3, ref double param4);
   [DllImport("NTIFDLL.dll")]
   public static extern int MazGetPLCDevSignal(ushort hndl, short sDevID, short sSigNo, ref int bpValue);
   [DllImport("NTIFDLL.dll")]
