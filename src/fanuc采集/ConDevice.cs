@@ -1079,14 +1079,14 @@ namespace fanuc采集
                 Focas1.ODBTG count = new Focas1.ODBTG();
                 Focas1.ODBUSEGRP data = new Focas1.ODBUSEGRP();
                 // Only group index 2 is read, so the list holds at most one tool. The return codes
-                // of the calls below are ignored, except that ret1 is stored and unused.
+                // of the calls below are ignored.
                 int grpIndex = 2;
 
                 //读取组号
                 Focas1.cnc_rdgrpid2(FlibHndl, grpIndex, tlgrup);
                 int grpId = tlgrup.data;
                 // This call uses the shared FANUC.Fanuc.h handle, not FlibHndl.
-                int ret1 = Focas1.cnc_rdngrp(FANUC.Fanuc.h, grpCount);      /* Read the number of tool group */
+                Focas1.cnc_rdngrp(FANUC.Fanuc.h, grpCount);      /* Read the number of tool group */
                 short grp_no = Convert.ToInt16(grpId);
 
                 //读组号内的信息
