@@ -100,9 +100,10 @@ namespace System.Text
             try
             {
                 //检查文件夹在路径是否存在（只有文件名时不用创建）
-                if (!string.IsNullOrEmpty(Path.GetDirectoryName(path.ToClone())) && !Directory.Exists(Path.GetDirectoryName(path.ToClone())))
+                string dir = Path.GetDirectoryName(path.ToClone());
+                if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    Directory.CreateDirectory(dir);
                 }
 
                 //文件不存在，指定路径实物文件不存在时创建
